@@ -20,8 +20,8 @@ namespace Data
             if (!File.Exists(path)) return list;
 
             FileStream fs = new FileStream(path, FileMode.Open);
-            // Any read failure, such as a truncated or unreadable file, is swallowed and yields an
-            // empty list, so the next Add overwrites the old contents.
+            // A read failure, such as a truncated or unreadable file, is passed on to the caller, so
+            // Add never overwrites contents it could not read.
             try
             {
                 BinaryFormatter deserializer = new BinaryFormatter();
@@ -29,7 +29,7 @@ namespace Data
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             finally
             {

@@ -26,7 +26,7 @@ namespace Data
             }
             catch (Exception ex)
             {
-
+                throw;
             }
             finally
             {

@@ -136,12 +136,14 @@ public class DataTests
     }
 
     [Fact]
-    public void UnreadableFilesReadAsEmptyLists()
+    public void UnreadableFilesAreNotOverwrittenByAdd()
     {
         File.WriteAllText(EquipmentFile, "not a list");
         File.WriteAllText(HistoryFile, "not a list");
 
-        Assert.Empty(new EquipmentSv().GetListByEquip_type("12"));
-        Assert.Empty(new Update_historySv().GetList());
+        Assert.ThrowsAny<Exception>(() => new EquipmentSv().Add(Device(0x12, 0xAB)));
+        Assert.ThrowsAny<Exception>(() => new Update_historySv().Add(Device(0x12, 0xAB)));
+        Assert.Equal("not a list", File.ReadAllText(EquipmentFile));
+        Assert.Equal("not a list", File.ReadAllText(HistoryFile));
     }
 }
