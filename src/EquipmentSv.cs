@@ -79,8 +79,7 @@ namespace Data
         /// </summary>
         public override bool Del()
         {
-            List<Equipment> list = new List<Equipment>();
-            WriteListMethod(list);
+            WriteListMethod(new List<Equipment>());
             return true;
         }
 

@@ -55,15 +55,7 @@ namespace Data
         {
             List<Update_history> result = ReadListMethod();
 
-            string leixing = null;
-            if (String.IsNullOrEmpty(devTypeValue))
-            {
-            }
-            else
-            {
-                leixing = devTypeValue;
-            }
-            if (leixing != null) result = result.Where(d => d.equip_type == leixing).ToList();
+            if (!String.IsNullOrEmpty(devTypeValue)) result = result.Where(d => d.equip_type == devTypeValue).ToList();
 
             // Dashes typed in the search box are dropped before comparing, since stored numbers
             // come from ToHexString2.
